@@ -101,7 +101,7 @@ namespace UnityEngine
             return Math.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2 && Math.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2;
         }
 
-        internal static List<T> Components<T>() => scene.ToList().SelectMany(g => g.components.OfType<T>()).ToList();
+        internal static List<T> Components<T>() => scene.SelectMany(g => g.components.OfType<T>()).ToList();
 
         // Messages are called by name, public or private; an exception is logged and the frame goes on.
         internal static void Send(MonoBehaviour b, string message, params object[] args)
