@@ -9,7 +9,7 @@ public class ControlA : MonoBehaviour
     private Transform tf;
     public bool EnSuelo= true;
     public bool SaltoPulsado;
-    private float y0;
+    private float y0, vy0;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,8 +19,9 @@ public class ControlA : MonoBehaviour
         tf = GetComponent<Transform>();
     }
     /// <summary>
-    /// EnSuelo is inferred from vertical movement, not from collisions: if the height changed by
-    /// less than 0.01 since the last step, the player counts as grounded.
+    /// EnSuelo is inferred from vertical movement, not from collisions: if the height and the vertical
+    /// speed changed by less than 0.01 since the last step, the player counts as grounded. At the top of
+    /// a jump the height barely changes, but gravity still changes the speed.
     /// </summary>
     private void FixedUpdate(){
         float Horizontal = Input.GetAxis ("Horizontal");
@@ -39,10 +40,12 @@ public class ControlA : MonoBehaviour
             rb.velocity = new Vector2( Horizontal*speed, rb.velocity.y);
         }
         //Calcular en todo momento si estás en suelo por si caes mientras el jugador no pulsó salto
-        if (Mathf.Abs(tf.position.y-y0)<0.01){
+        if (Mathf.Abs(tf.position.y-y0)<0.01 && Mathf.Abs(rb.velocity.y-vy0)<0.01){
             EnSuelo = true;
             SaltoPulsado = false;
         }
+        y0 = tf.position.y;
+        vy0 = rb.velocity.y;
         //Si te estás moviendo, animación de movimiento; si no, no la reproduce
         if(rb.velocity.x != 0){
             animacion.SetBool("EnMovimiento",true);
@@ -53,6 +56,5 @@ public class ControlA : MonoBehaviour
         }else if (rb.velocity.x >0){
             sr.flipX=false;
         }else{return;}
-        y0 = tf.position.y;
     }
 }

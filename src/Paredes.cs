@@ -45,9 +45,9 @@ public class Paredes : MonoBehaviour
             Reproductor.Play();
             Quaternion rotaciónVertical = Quaternion.Euler(0f, 0f, 90f);
             Quaternion rotaciónNula = Quaternion.Euler(0f, 0f, 0f);
-            //Si la rotación en Z de la pared es la misma del Quaternion vertical, se inicializa además una variable de rotación automáticamente vertical, una de capa y una de tag
+            //Si la rotación en Z de la pared es la misma del Quaternion vertical (90 o 270 grados, no 180), se inicializa además una variable de rotación automáticamente vertical, una de capa y una de tag
             //Se ajusta la rotación para que mire hacia que lado de la pared debería ir y se instancia
-            if(Mathf.Round(rotaciónVertical.z) == Mathf.Round(transform.rotation.z)){
+            if(Mathf.Round(rotaciónVertical.z) == Mathf.Round(Mathf.Abs(transform.rotation.z)) && Mathf.Round(rotaciónVertical.w) == Mathf.Round(Mathf.Abs(transform.rotation.w))){
                 PortalACrear.tag = "PortalVertical";
                 //Lado derecho
                 if(gameObject.transform.position.x > GameManager.Jugador.transform.position.x){

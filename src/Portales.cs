@@ -136,11 +136,15 @@ public class Portales : MonoBehaviour
     }
     private void HorizontalAHorizontal(GameObject PortalSalida3)
     {
-        // Portals on different sides place the player below the exit; when both are on the same
-        // side, only the bottom side (9) places them above and pushes them upward.
+        // Portals on different sides place the player below a top exit (8) and above a bottom one (9);
+        // when both are on the same side, only the bottom side (9) places them above and pushes them upward.
         if (PortalSalida3.layer != gameObject.layer)
         {
-            objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y - separación);
+            if (PortalSalida3.layer == 8)
+            {
+                objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y - separación);
+            }
+            else { objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y + separación); }
         }
         else if (PortalSalida3.layer == 9)
         {

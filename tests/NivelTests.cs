@@ -22,6 +22,21 @@ public class NivelTests
         Assert.Equal(new Vector2(10, 10), Jugador.velocity);
     }
 
+    //El sustituto no tiene gravedad: la prueba la aplica tras cada fotograma
+    [Fact]
+    public void EnLoAltoDelSaltoNoSeVuelveASaltar()
+    {
+        Cargar("Pantalla1");
+        Host.SetAxis("Horizontal", 1);
+        Host.SetAxis("Jump", 1);
+        for (int i = 0; i < 70; i++)
+        {
+            Host.Frame();
+            Jugador.velocity = new Vector2(Jugador.velocity.x, Jugador.velocity.y - 9.81f * Time.fixedDeltaTime);
+        }
+        Assert.True(Jugador.velocity.y < 0);
+    }
+
     [Fact]
     public void ElDisparoSaleDelJugadorHaciaElClicYRespetaLaRecarga()
     {

@@ -20,13 +20,16 @@ public class PortalesTests
         Assert.Equal("Portales creados 3", Texto("TextoPortales"));
     }
 
-    [Fact]
-    public void DeLaParedDerechaAlSueloSaleEncimaHaciaArriba()
+    //Al portal del suelo se entra caminando por la pared derecha o saltando por el techo
+    [Theory]
+    [InlineData(10, 0, "Horizontal")]
+    [InlineData(0, 5, "Jump")]
+    public void DeLaParedDerechaOElTechoAlSueloSaleEncimaHaciaArriba(float xDeEntrada, float yDeEntrada, string eje)
     {
         Cargar("Pantalla1");
-        Disparar("Fire1", 10, 0);
+        Disparar("Fire1", xDeEntrada, yDeEntrada);
         Disparar("Fire2", 0, -5);
-        Host.SetAxis("Horizontal", 1);
+        Host.SetAxis(eje, 1);
         Atravesar();
         Assert.Equal(new Vector2(0, -3.5f), Jugador.position);
         Assert.Equal(new Vector2(0, 10), Jugador.velocity);
