@@ -55,6 +55,6 @@ public class ControlA : MonoBehaviour
             sr.flipX = true;
         }else if (rb.velocity.x >0){
             sr.flipX=false;
-        }else{return;}
+        }
     }
 }
