@@ -1,9 +1,6 @@
-using System;
-using System.Linq.Expressions;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Item = System.ValueTuple<UnityEngine.GameObject, bool>;
 
     /// <summary>
     /// One script serves every menu button and branches on the name of the object it sits on, so
