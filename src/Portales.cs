@@ -110,11 +110,11 @@ public class Portales : MonoBehaviour
             else { jugadorRigid.velocity = new Vector2(jugadorRigid.velocity.y, jugadorRigid.velocity.x); }
         }
     }
-    private void HorizontalAVertical(GameObject PortalSalida2)
+    private void HorizontalAVertical(GameObject PortalSalida)
     {
-        if (PortalSalida2.layer == 11)
+        if (PortalSalida.layer == 11)
         {
-            objeto1.transform.position = new Vector2(PortalSalida2.transform.position.x + separación, PortalSalida2.transform.position.y);
+            objeto1.transform.position = new Vector2(PortalSalida.transform.position.x + separación, PortalSalida.transform.position.y);
             // The exit push comes from the vertical speed sampled by GameManager, divided by
             // fixedDeltaTime so that the force works out to roughly an impulse; the sign makes the
             // push point away from the wall.
@@ -126,7 +126,7 @@ public class Portales : MonoBehaviour
         }
         else
         {
-            objeto1.transform.position = new Vector2(PortalSalida2.transform.position.x - separación, PortalSalida2.transform.position.y);
+            objeto1.transform.position = new Vector2(PortalSalida.transform.position.x - separación, PortalSalida.transform.position.y);
             if (GameManager.VelocidadGravedad < 0)
             {
                 jugadorRigid.AddForce(new Vector2(GameManager.VelocidadGravedad * 15 / Time.fixedDeltaTime, jugadorRigid.velocity.x));
@@ -134,38 +134,38 @@ public class Portales : MonoBehaviour
             else { jugadorRigid.AddForce(new Vector2(-GameManager.VelocidadGravedad * 15 / Time.fixedDeltaTime, jugadorRigid.velocity.x)); }
         }
     }
-    private void HorizontalAHorizontal(GameObject PortalSalida3)
+    private void HorizontalAHorizontal(GameObject PortalSalida)
     {
         // Portals on different sides place the player below a top exit (8) and above a bottom one (9);
         // when both are on the same side, only the bottom side (9) places them above and pushes them upward.
-        if (PortalSalida3.layer != gameObject.layer)
+        if (PortalSalida.layer != gameObject.layer)
         {
-            if (PortalSalida3.layer == 8)
+            if (PortalSalida.layer == 8)
             {
-                objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y - separación);
+                objeto1.transform.position = new Vector2(PortalSalida.transform.position.x, PortalSalida.transform.position.y - separación);
             }
-            else { objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y + separación); }
+            else { objeto1.transform.position = new Vector2(PortalSalida.transform.position.x, PortalSalida.transform.position.y + separación); }
         }
-        else if (PortalSalida3.layer == 9)
+        else if (PortalSalida.layer == 9)
         {
-            objeto1.transform.position = new Vector2(PortalSalida3.transform.position.x, PortalSalida3.transform.position.y + separación);
+            objeto1.transform.position = new Vector2(PortalSalida.transform.position.x, PortalSalida.transform.position.y + separación);
             jugadorRigid.AddForce(new Vector2(jugadorRigid.velocity.x, -GameManager.VelocidadGravedad * 15 / Time.fixedDeltaTime*3));
         }
 
     }
-    private void VerticalAVertical(GameObject PortalSalida4)
+    private void VerticalAVertical(GameObject PortalSalida)
     {
-        if (PortalSalida4.layer != gameObject.layer)
+        if (PortalSalida.layer != gameObject.layer)
         {
-            if (PortalSalida4.layer == 11)
+            if (PortalSalida.layer == 11)
             {
                 // Layer 11 sends the player out to the right of the portal and the other side to
                 // the left, 1.5 units away from its centre.
-                objeto1.transform.position = new Vector2(PortalSalida4.transform.position.x + separación, PortalSalida4.transform.position.y);
+                objeto1.transform.position = new Vector2(PortalSalida.transform.position.x + separación, PortalSalida.transform.position.y);
             }
             else
             {
-                objeto1.transform.position = new Vector2(PortalSalida4.transform.position.x - separación, PortalSalida4.transform.position.y);
+                objeto1.transform.position = new Vector2(PortalSalida.transform.position.x - separación, PortalSalida.transform.position.y);
             }
         }
         else
@@ -174,13 +174,13 @@ public class Portales : MonoBehaviour
             // moving away from the exit wall.
             float rebote = jugadorRigid.velocity.x;
             jugadorRigid.velocity = new Vector2(-rebote, jugadorRigid.velocity.y);
-            if (PortalSalida4.layer == 11)
+            if (PortalSalida.layer == 11)
             {
-                objeto1.transform.position = new Vector2(PortalSalida4.transform.position.x + separación, PortalSalida4.transform.position.y);
+                objeto1.transform.position = new Vector2(PortalSalida.transform.position.x + separación, PortalSalida.transform.position.y);
             }
-            else if (PortalSalida4.layer == 10)
+            else if (PortalSalida.layer == 10)
             {
-                objeto1.transform.position = new Vector2(PortalSalida4.transform.position.x - separación, PortalSalida4.transform.position.y);
+                objeto1.transform.position = new Vector2(PortalSalida.transform.position.x - separación, PortalSalida.transform.position.y);
             }
         }
     }
